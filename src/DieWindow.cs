@@ -86,8 +86,8 @@ public class DieWindow : MonoBehaviour {
 		FacebookManager.loginFailedEvent += facebookLoginFailed;
 		FacebookManager.reauthorizationSucceededEvent += facebookReath;
 		FacebookManager.reauthorizationFailedEvent += facebookReathFail;
-		FacebookManager.facebookComposerCompletedEvent += success => faceComposerSucces(success);
-		FacebookManager.dialogCompletedWithUrlEvent += url => faceDialog();
+		FacebookManager.facebookComposerCompletedEvent += success => StartCoroutine(faceComposerSucces(success));
+		FacebookManager.dialogCompletedWithUrlEvent += url => StartCoroutine(faceDialog());
 		
 		//Twitter
 

@@ -28,11 +28,12 @@ public class moveCar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every enable puts the object back at its start position (15, 0.2, 5).
+	/// Every enable puts the object back at its start position (15, 0.2, 5) and sets it moving.
 	/// </summary>
 	public virtual void OnEnable()
 	{
 		mStart();
+		StartCoroutine_Auto(mUpdate(speed));
 	}
 
 	public virtual void Main()
