@@ -276,12 +276,15 @@ namespace UnityEngine
 		internal bool done;
 		object wait;
 		float resumeAt;
+		int steppedFrame;
 
-		internal bool Ready() => wait is WaitForSeconds ? Time.time >= resumeAt : !(wait is Coroutine c) || c.done;
+		// A coroutine goes on at the earliest on the frame after its last step.
+		internal bool Ready() => steppedFrame < Time.frameCount && (wait is WaitForSeconds ? Time.time >= resumeAt : !(wait is Coroutine c) || c.done);
 
 		internal void Step()
 		{
 			bool more = false;
+			steppedFrame = Time.frameCount;
 			Engine.Run(() => more = routine.MoveNext());
 			if (!more) { done = true; return; }
 			wait = routine.Current;
