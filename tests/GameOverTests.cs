@@ -117,9 +117,13 @@ public class GameOverTests : SceneTest
 		Assert.False(Get<Renderer>("Loading").enabled);
 		EndRace(10);
 		FacebookManager.dialogCompletedWithUrl("posted");
-		FacebookManager.facebookComposerCompleted(true);
 		Engine.Play(0.2f);
 		Assert.Equal(220, Score.totalCoins);
+		EndRace(10);
+		FacebookManager.facebookComposerCompleted(true);
+		FacebookManager.facebookComposerCompleted(true);
+		Engine.Play(0.2f);
+		Assert.Equal(420, Score.totalCoins);
 	}
 
 	[Fact]

@@ -95,10 +95,13 @@ public class MenuTests : SceneTest
 		Assert.True(animation.IsPlaying("galeria2"));
 		Engine.Play(0.5f);
 		Assert.True(animation.IsPlaying("galeria1"));
-		Reshow("GalleryCharacter");
-		Assert.True(animation.IsPlaying("galeria2") || animation.IsPlaying("galeria3"));
-		Engine.Play(1);
-		Assert.True(animation.IsPlaying("galeria1"));
+		for (int show = 0; show < 8; show++)
+		{
+			Reshow("GalleryCharacter");
+			Assert.True(animation.IsPlaying("galeria2") || animation.IsPlaying("galeria3"));
+			Engine.Play(1);
+			Assert.True(animation.IsPlaying("galeria1"));
+		}
 	}
 
 	[Fact]

@@ -64,6 +64,7 @@ public class StoreTests : SceneTest
 		Assert.Equal(0, List.shouldActive);
 		Paid(3);
 		Engine.Play(0.2f);
+		Assert.Contains("not paid: com.melvifen.rider03", output.ToString());
 		Assert.Equal(60000, Score.totalCoins);
 		Assert.Contains("totalCoins 60000", Saved);
 		Assert.Equal(Count("not owned: com.melvifen.rider01") + 1, Count("not owned: com.melvifen.rider03"));
@@ -98,6 +99,7 @@ public class StoreTests : SceneTest
 		Paid(8);
 		Paid(8);
 		Engine.Play(0.2f);
+		Assert.Contains("not paid: com.melvifen.rider08", output.ToString());
 		Assert.Equal(2000, Score.totalCoins);
 		Assert.False(Object("buyB8").active);
 		Assert.True(Object("Have08").active);
