@@ -38,7 +38,7 @@ public static class Scene
 		Add<Translate>("GameGlobal", "GameGlobal");
 		Add<scoreGlobalUNL>("ScoreGlobal", "ScoreGlobalUNL");
 		Add<MenuGUI>("MenuGUI", "GUI_menu");
-		var fox = Add<FoxChocaCon>("FoxCollider", "FoxCollider");
+		Add<FoxChocaCon>("FoxCollider", "FoxCollider");
 		Add<AudioSource>("ClickSound", "clickSound");
 		var gameCam = Add<Camera>("gameCam", "gameCam");
 		gameCam.transform.position = new Vector3(0, 0, -10);
