@@ -78,6 +78,9 @@ public class DieWindow : MonoBehaviour {
 	private bool onceTwitter=false;
 	private bool onceFacebook=false;
 	
+	System.Action<bool> faceComposerStart;
+	System.Action<string> faceDialogStart;
+	
 	
 	
 	
@@ -86,8 +89,8 @@ public class DieWindow : MonoBehaviour {
 		FacebookManager.loginFailedEvent += facebookLoginFailed;
 		FacebookManager.reauthorizationSucceededEvent += facebookReath;
 		FacebookManager.reauthorizationFailedEvent += facebookReathFail;
-		FacebookManager.facebookComposerCompletedEvent += success => StartCoroutine(faceComposerSucces(success));
-		FacebookManager.dialogCompletedWithUrlEvent += url => StartCoroutine(faceDialog());
+		FacebookManager.facebookComposerCompletedEvent += faceComposerStart = success => StartCoroutine(faceComposerSucces(success));
+		FacebookManager.dialogCompletedWithUrlEvent += faceDialogStart = url => StartCoroutine(faceDialog());
 		
 		//Twitter
 
@@ -106,8 +109,8 @@ public class DieWindow : MonoBehaviour {
 		FacebookManager.loginFailedEvent -= facebookLoginFailed;
 		FacebookManager.reauthorizationSucceededEvent -= facebookReath;
 		FacebookManager.reauthorizationFailedEvent -= facebookReathFail;
-		FacebookManager.dialogCompletedWithUrlEvent -= url => faceDialog();
-		FacebookManager.facebookComposerCompletedEvent -= success => faceComposerSucces(success);
+		FacebookManager.dialogCompletedWithUrlEvent -= faceDialogStart;
+		FacebookManager.facebookComposerCompletedEvent -= faceComposerStart;
 		
 		//Twitter
 		TwitterAndroidManager.loginDidSucceedEvent -= loginDidSucceedEvent;
@@ -200,7 +203,7 @@ public class DieWindow : MonoBehaviour {
 	
 			if(  onceFacebook == false )
 		{		
-				globalScoreUNL.totalCoins += 200;
+				if(isGlobalMode) globalScoreUNL.totalCoins += 200;
 				onceFacebook = true;
 				
 				Debug.Log("facebook reward");
@@ -227,7 +230,7 @@ public class DieWindow : MonoBehaviour {
 			{
 				if(  onceFacebook == false )
 		{		
-			globalScoreUNL.totalCoins += 200;
+			if(isGlobalMode) globalScoreUNL.totalCoins += 200;
 			onceFacebook = true;
 			
 			Debug.Log("facebook reward");
@@ -269,7 +272,7 @@ public class DieWindow : MonoBehaviour {
 		
 			if(  onceTwitter == false )
 		{		
-				globalScoreUNL.totalCoins += 200;
+				if(isGlobalMode) globalScoreUNL.totalCoins += 200;
 				
 				onceTwitter = true;
 				
@@ -298,7 +301,7 @@ public class DieWindow : MonoBehaviour {
 			
 			if(  onceTwitter == false )
 			{		
-				globalScoreUNL.totalCoins += 200;
+				if(isGlobalMode) globalScoreUNL.totalCoins += 200;
 				onceTwitter = true;
 
 				bigRegardS.Play();
@@ -394,6 +397,8 @@ public class DieWindow : MonoBehaviour {
 		
 		loading.transform.renderer.enabled=false;
 		
+		if(isGlobalMode)
+		{
 		globalScoreUNL.numRaces++;
 		
 		Debug.Log("custom start a false chartboost "+globalScoreUNL.numRaces);
@@ -411,6 +416,7 @@ public class DieWindow : MonoBehaviour {
 			androidCBBinding.showInterstitial();
 			globalScoreUNL.numRaces = 0;
 			Debug.Log("Show unity chartBoost");
+		}
 		}
 		
 		
@@ -489,7 +495,7 @@ public class DieWindow : MonoBehaviour {
 			globalScoreUNL.dieWin = true;
 		}
 		
-		galeryCam.enabled=false;
+		if(galeryCam) galeryCam.enabled=false;
 		cam2d.enabled = true;
 		StartCoroutine(mUpdateMouse());
 		
@@ -561,7 +567,7 @@ public class DieWindow : MonoBehaviour {
 				
 				while(clickSound.isPlaying) yield return null;
 				
-				globalScoreUNL.dieWin = false;
+				if(isGlobalMode) globalScoreUNL.dieWin = false;
 				MenuGUI menuGui = (MenuGUI)GameObject.FindGameObjectWithTag("GUI_menu").GetComponent(typeof(MenuGUI));
 				menuGui.resetScene(false);
 				
@@ -585,7 +591,7 @@ public class DieWindow : MonoBehaviour {
 					
 					while(clickSound.isPlaying) yield return null;
 					
-					globalScoreUNL.dieWin = false;
+					if(isGlobalMode) globalScoreUNL.dieWin = false;
 					MenuGUI menuGui = (MenuGUI)GameObject.FindGameObjectWithTag("GUI_menu").GetComponent(typeof(MenuGUI));
 					menuGui.resetScene(true);
 				}
@@ -603,7 +609,7 @@ public class DieWindow : MonoBehaviour {
 					
 				while(clickSound.isPlaying) yield return null;
 					
-					globalScoreUNL.dieWin = false;
+					if(isGlobalMode) globalScoreUNL.dieWin = false;
 				
 					MenuGUI menuGui = (MenuGUI)GameObject.FindGameObjectWithTag("GUI_menu").GetComponent(typeof(MenuGUI));
 					menuGui.resetScene(false);
@@ -760,7 +766,7 @@ public class DieWindow : MonoBehaviour {
 			
 			if(  onceFacebook == false )
 		{		
-				globalScoreUNL.totalCoins += 20;
+				if(isGlobalMode) globalScoreUNL.totalCoins += 20;
 				
 				onceFacebook = true;
 				
@@ -822,7 +828,7 @@ public class DieWindow : MonoBehaviour {
 				
 				if(!twitterLoginReady)
 				{
-					loading.gameObject.SetActiveRecursively(false);
+					loading.transform.renderer.enabled=false;
 					yield break;
 					
 					
@@ -836,7 +842,7 @@ public class DieWindow : MonoBehaviour {
 			}
 		}
 		
-		loading.gameObject.SetActiveRecursively(false);
+		loading.transform.renderer.enabled=false;
 		Debug.Log("twitter_end");
 	}
 		

@@ -103,6 +103,24 @@ public class GameOverTests : SceneTest
 	}
 
 	[Fact]
+	public void WithoutSavedStateOrGalleryTheGameOverScreenStillShowsAndLeaves()
+	{
+		Scene.Build();
+		Object("ScoreGlobal").SetActiveRecursively(false);
+		Object("galeriCam").SetActiveRecursively(false);
+		Engine.Play(0.2f);
+		EndRace(1234);
+		Assert.Equal("1.234", Get<UILabel>("DistText").text);
+		Tap("Facebook");
+		Engine.Play(3);
+		Assert.Contains("facebook reward", output.ToString());
+		Assert.False(Get<Renderer>("Loading").enabled);
+		Tap("Run");
+		Engine.Frame();
+		Assert.True(Menu.inPlayMode);
+	}
+
+	[Fact]
 	public void SharingOnFacebookPostsTheScoreAndRewardsOnce()
 	{
 		Race();
