@@ -144,7 +144,7 @@ public class DieWindow : MonoBehaviour {
 	
 	
 	public virtual void requestFailedEvent ( string error   ){ 
-		Debug.Log(("twitter no success " + error));
+		Debug.Log("twitter no success " + error);
 	}
 	
 	
@@ -187,7 +187,7 @@ public class DieWindow : MonoBehaviour {
 	}
 	
 	public virtual void postScoreFinish ( bool didSucceed  ){ 
-		Debug.Log(("score post suceeded? " + didSucceed));
+		Debug.Log("score post suceeded? " + didSucceed);
 		faceRequest = true;
 		
 	}

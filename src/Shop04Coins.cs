@@ -20,7 +20,7 @@ public class Shop04Coins : GenericTier
 	{
 		isGlobalMode = false;
 		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			isGlobalMode = true;
 			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));

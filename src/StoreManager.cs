@@ -72,12 +72,12 @@ public class StoreManager : MonoBehaviour
 		buyB7.enabled = false;
 		buyB8.enabled = false;
 		
-		GoogleIABManager.queryInventorySucceededEvent += new Action<List<GooglePurchase>, List<GoogleSkuInfo>>(this.queryInventorySucceededEvent);
-		GoogleIABManager.queryInventoryFailedEvent += new Action<string>(this.queryInventoryFailedEvent);
-		GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(this.purchaseSucceededEvent);
-		GoogleIABManager.purchaseFailedEvent += new Action<string>(this.purchaseFailedEvent);
-		GoogleIABManager.consumePurchaseSucceededEvent += new Action<GooglePurchase>(this.consumePurchaseSucceededEvent);
-		GoogleIABManager.consumePurchaseFailedEvent += new Action<string>(this.consumePurchaseFailedEvent);
+		GoogleIABManager.queryInventorySucceededEvent += this.queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += this.queryInventoryFailedEvent;
+		GoogleIABManager.purchaseSucceededEvent += this.purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += this.purchaseFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent += this.consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent += this.consumePurchaseFailedEvent;
 
 		string[] m_allProducts = new string[8];
 		m_allProducts[0] = "com.melvifen.rider01";

@@ -20,7 +20,7 @@ public class Window : MonoBehaviour
 		foreach (GenericTier tier in tiers)
 		{
 			Collider collider = (Collider)tier.GetComponent(typeof(Collider));
-			if ((bool)collider && collider.Raycast(ray, out hit, 100.0f))
+			if (collider && collider.Raycast(ray, out hit, 100.0f))
 				tier.StartCoroutine_Auto(tier.doClick());
 		}
 	}

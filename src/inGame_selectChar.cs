@@ -23,9 +23,9 @@ public class inGame_selectChar : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
-			globalScoreUNL = ((scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL)));
+			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));
 			numChar = globalScoreUNL.selectedCharacter;
 		}
 		else
@@ -45,17 +45,17 @@ public class inGame_selectChar : MonoBehaviour
 		if (((MenuGUI)GameObject.FindGameObjectWithTag("GUI_menu").GetComponent(typeof(MenuGUI))).inPlayMode)
 			return;
 		// The selection is read again on every show, so a change made since Start is picked up.
-		if ((bool)globalScoreUNL)
+		if (globalScoreUNL)
 			numChar = globalScoreUNL.selectedCharacter;
 		else
 			numChar = 1;
 		// Needs an object tagged FoxCollider with a FoxChocaCon on it.
-		mFoxChoca = ((FoxChocaCon)GameObject.FindGameObjectWithTag("FoxCollider").GetComponent(typeof(FoxChocaCon)));
+		mFoxChoca = (FoxChocaCon)GameObject.FindGameObjectWithTag("FoxCollider").GetComponent(typeof(FoxChocaCon));
 		// Only values 1 to 5 match. Any other value leaves the models and malla02 unchanged, but
 		// setCharacter still runs.
 		if (numChar == 1)
 		{
-			mAnim.nicoAnim = ((Animation)char01.GetComponent(typeof(Animation)));
+			mAnim.nicoAnim = (Animation)char01.GetComponent(typeof(Animation));
 			char01.SetActiveRecursively(true);
 			char02.SetActiveRecursively(false);
 			char03.SetActiveRecursively(false);
@@ -64,51 +64,51 @@ public class inGame_selectChar : MonoBehaviour
 			lastChar = 1;
 			// Each model has a different child name, and Find returns null if that child is
 			// renamed.
-			mFoxChoca.malla02 = ((Renderer)((Transform)char01.transform.Find("NICO")).GetComponent(typeof(Renderer)));
+			mFoxChoca.malla02 = (Renderer)char01.transform.Find("NICO").GetComponent(typeof(Renderer));
 		}
 		if (numChar == 2)
 		{
-			mAnim.nicoAnim = ((Animation)char02.GetComponent(typeof(Animation)));
+			mAnim.nicoAnim = (Animation)char02.GetComponent(typeof(Animation));
 			char02.SetActiveRecursively(true);
 			char01.SetActiveRecursively(false);
 			char03.SetActiveRecursively(false);
 			char04.SetActiveRecursively(false);
 			char05.SetActiveRecursively(false);
 			lastChar = 2;
-			mFoxChoca.malla02 = ((Renderer)((Transform)char02.transform.Find("RUFUS001")).GetComponent(typeof(Renderer)));
+			mFoxChoca.malla02 = (Renderer)char02.transform.Find("RUFUS001").GetComponent(typeof(Renderer));
 		}
 		if (numChar == 3)
 		{
-			mAnim.nicoAnim = ((Animation)char03.GetComponent(typeof(Animation)));
+			mAnim.nicoAnim = (Animation)char03.GetComponent(typeof(Animation));
 			char03.SetActiveRecursively(true);
 			char01.SetActiveRecursively(false);
 			char02.SetActiveRecursively(false);
 			char04.SetActiveRecursively(false);
 			char05.SetActiveRecursively(false);
 			lastChar = 3;
-			mFoxChoca.malla02 = ((Renderer)((Transform)char03.transform.Find("CATRigHub001")).GetComponent(typeof(Renderer)));
+			mFoxChoca.malla02 = (Renderer)char03.transform.Find("CATRigHub001").GetComponent(typeof(Renderer));
 		}
 		if (numChar == 4)
 		{
-			mAnim.nicoAnim = ((Animation)char04.GetComponent(typeof(Animation)));
+			mAnim.nicoAnim = (Animation)char04.GetComponent(typeof(Animation));
 			char04.SetActiveRecursively(true);
 			char01.SetActiveRecursively(false);
 			char02.SetActiveRecursively(false);
 			char03.SetActiveRecursively(false);
 			char05.SetActiveRecursively(false);
 			lastChar = 4;
-			mFoxChoca.malla02 = ((Renderer)((Transform)char04.transform.Find("CATRigHub001")).GetComponent(typeof(Renderer)));
+			mFoxChoca.malla02 = (Renderer)char04.transform.Find("CATRigHub001").GetComponent(typeof(Renderer));
 		}
 		if (numChar == 5)
 		{
-			mAnim.nicoAnim = ((Animation)char05.GetComponent(typeof(Animation)));
+			mAnim.nicoAnim = (Animation)char05.GetComponent(typeof(Animation));
 			char05.SetActiveRecursively(true);
 			char01.SetActiveRecursively(false);
 			char02.SetActiveRecursively(false);
 			char03.SetActiveRecursively(false);
 			char04.SetActiveRecursively(false);
 			lastChar = 5;
-			mFoxChoca.malla02 = ((Renderer)((Transform)char05.transform.Find("CATRigHub001")).GetComponent(typeof(Renderer)));
+			mFoxChoca.malla02 = (Renderer)char05.transform.Find("CATRigHub001").GetComponent(typeof(Renderer));
 		}
 		mFoxChoca.setCharacter();
 		mAnim.StartCoroutine_Auto(mAnim.stopMainLoopAnims());

@@ -21,9 +21,9 @@ public class inGame_selectHat : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
-			globalScoreUNL = ((scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL)));
+			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));
 			numCustom = globalScoreUNL.selectedCustom;
 		}
 		else
@@ -52,8 +52,8 @@ public class inGame_selectHat : MonoBehaviour
 		// Does nothing while the character parent is inactive.
 		if (!parentPJ.active)
 			yield break;
-		mFoxChoca = ((FoxChocaCon)GameObject.FindGameObjectWithTag("FoxCollider").GetComponent(typeof(FoxChocaCon)));
-		if ((bool)globalScoreUNL)
+		mFoxChoca = (FoxChocaCon)GameObject.FindGameObjectWithTag("FoxCollider").GetComponent(typeof(FoxChocaCon));
+		if (globalScoreUNL)
 			numCustom = globalScoreUNL.selectedCustom;
 		else
 			numCustom = 1;
@@ -67,7 +67,7 @@ public class inGame_selectHat : MonoBehaviour
 			custom04.SetActiveRecursively(false);
 			// Assigns the material directly, without making a per-renderer copy.
 			mRender.sharedMaterial = mMaterial01;
-			mFoxChoca.malla03 = ((Renderer)custom01.GetComponent(typeof(Renderer)));
+			mFoxChoca.malla03 = (Renderer)custom01.GetComponent(typeof(Renderer));
 		}
 		if (numCustom == 2)
 		{
@@ -76,7 +76,7 @@ public class inGame_selectHat : MonoBehaviour
 			custom03.SetActiveRecursively(false);
 			custom04.SetActiveRecursively(false);
 			mRender.sharedMaterial = mMaterial02;
-			mFoxChoca.malla03 = ((Renderer)custom02.GetComponent(typeof(Renderer)));
+			mFoxChoca.malla03 = (Renderer)custom02.GetComponent(typeof(Renderer));
 		}
 		if (numCustom == 3)
 		{
@@ -85,7 +85,7 @@ public class inGame_selectHat : MonoBehaviour
 			custom02.SetActiveRecursively(false);
 			custom04.SetActiveRecursively(false);
 			mRender.sharedMaterial = mMaterial03;
-			mFoxChoca.malla03 = ((Renderer)custom03.GetComponent(typeof(Renderer)));
+			mFoxChoca.malla03 = (Renderer)custom03.GetComponent(typeof(Renderer));
 		}
 		if (numCustom == 4)
 		{
@@ -94,7 +94,7 @@ public class inGame_selectHat : MonoBehaviour
 			custom02.SetActiveRecursively(false);
 			custom03.SetActiveRecursively(false);
 			mRender.sharedMaterial = mMaterial04;
-			mFoxChoca.malla03 = ((Renderer)custom04.GetComponent(typeof(Renderer)));
+			mFoxChoca.malla03 = (Renderer)custom04.GetComponent(typeof(Renderer));
 		}
 		mFoxChoca.setCharacter();
 	}

@@ -13,7 +13,7 @@ public class lookAtCameraEditor : MonoBehaviour
 	public virtual void Update()
 	{
 		// With no target the rotation is left unchanged.
-		if ((bool)target)
+		if (target)
 			transform.LookAt(target);
 	}
 

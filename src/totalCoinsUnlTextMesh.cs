@@ -9,7 +9,7 @@ public class totalCoinsUnlTextMesh : MonoBehaviour
 
     public virtual void OnEnable()
     {
-        var scoreGlobalUNLobj = GameObject.FindGameObjectWithTag("ScoreGlobalUNL") as GameObject;
+        var scoreGlobalUNLobj = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
         if (scoreGlobalUNLobj != null)
         {
             isGlobalMode = true;
