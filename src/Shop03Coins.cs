@@ -19,11 +19,11 @@ public class Shop03Coins : GenericTier
 	public override void Start()
 	{
 		isGlobalMode = false;
-		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if (gameObject)
+		GameObject go = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
+		if (go)
 		{
 			isGlobalMode = true;
-			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));
+			globalScoreUNL = (scoreGlobalUNL)go.GetComponent(typeof(scoreGlobalUNL));
 			StartCoroutine_Auto(updateState());
 		}
 	}

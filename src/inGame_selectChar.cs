@@ -22,10 +22,10 @@ public class inGame_selectChar : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if (gameObject)
+		GameObject go = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
+		if (go)
 		{
-			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));
+			globalScoreUNL = (scoreGlobalUNL)go.GetComponent(typeof(scoreGlobalUNL));
 			numChar = globalScoreUNL.selectedCharacter;
 		}
 		else

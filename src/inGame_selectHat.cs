@@ -20,10 +20,10 @@ public class inGame_selectHat : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
-		if (gameObject)
+		GameObject go = GameObject.FindGameObjectWithTag("ScoreGlobalUNL");
+		if (go)
 		{
-			globalScoreUNL = (scoreGlobalUNL)gameObject.GetComponent(typeof(scoreGlobalUNL));
+			globalScoreUNL = (scoreGlobalUNL)go.GetComponent(typeof(scoreGlobalUNL));
 			numCustom = globalScoreUNL.selectedCustom;
 		}
 		else

@@ -18,52 +18,52 @@ public class localizatedLogo : MonoBehaviour
 	public virtual void Start()
 	{
 		// The SystemLanguage enum name is compared as a string, for example "Spanish".
-		string text = Application.systemLanguage.ToString();
+		string language = Application.systemLanguage.ToString();
 		// A saved "language" of "zh-Hans" takes priority over the device language. Any other saved
 		// value is ignored.
 		if (PlayerPrefs.GetString("language") == "zh-Hans")
 			goChinese.SetActiveRecursively(true);
-		else if (text == "English")
+		else if (language == "English")
 		{
 			goEnglish.SetActiveRecursively(true);
 		}
-		else if (text == "Spanish")
+		else if (language == "Spanish")
 		{
 			goSpanish.SetActiveRecursively(true);
 		}
-		else if (text == "French")
+		else if (language == "French")
 		{
 			goFrench.SetActiveRecursively(true);
 		}
-		else if (text == "German")
+		else if (language == "German")
 		{
 			goGerman.SetActiveRecursively(true);
 		}
-		else if (text == "Italian")
+		else if (language == "Italian")
 		{
 			goItalian.SetActiveRecursively(true);
 		}
-		else if (text == "Dutch")
+		else if (language == "Dutch")
 		{
 			goDutch.SetActiveRecursively(true);
 		}
-		else if (text == "Portuguese")
+		else if (language == "Portuguese")
 		{
 			goPortuguese.SetActiveRecursively(true);
 		}
-		else if (text == "Chinese")
+		else if (language == "Chinese")
 		{
 			goChinese.SetActiveRecursively(true);
 		}
-		else if (text == "Japanese")
+		else if (language == "Japanese")
 		{
 			goJapanese.SetActiveRecursively(true);
 		}
-		else if (text == "Korean")
+		else if (language == "Korean")
 		{
 			goKorean.SetActiveRecursively(true);
 		}
-		else if (text == "Polish")
+		else if (language == "Polish")
 		{
 			goPolish.SetActiveRecursively(true);
 		}
