@@ -320,12 +320,6 @@ public class DieWindow : MonoBehaviour {
 	
 	public virtual	void  Start (){ 
 
-		float ws = 1.5f;
-		float w = Screen.width;
-		float h = Screen.height;
-		
-		ws = h/w;
-		
 		playCamera = (Camera)GameObject.FindWithTag("gameCam").GetComponent(typeof(Camera));
 		clickSound = (AudioSource)GameObject.FindGameObjectWithTag("clickSound").GetComponent(typeof(AudioSource));
 	
@@ -735,8 +729,7 @@ public class DieWindow : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		
 				
-		string mMessage =string.Empty;
-		mMessage = "I just scored "+distance+" meters playing Little Nick.";
+		string mMessage = "I just scored "+distance+" meters playing Little Nick.";
 		
 		Debug.Log("init postMessage");
 		
@@ -803,8 +796,7 @@ public class DieWindow : MonoBehaviour {
 		
 		bool fallback=true;
 	
-		string mTwitterText=string.Empty;
-		mTwitterText = "I just scored "+distance+" meters in #LittleNick. Can you beat it? Try it!!! "+"http://play.google.com/store/apps/details?id=APP_ID_PLACEHOLDER";
+		string mTwitterText = "I just scored "+distance+" meters in #LittleNick. Can you beat it? Try it!!! "+"http://play.google.com/store/apps/details?id=APP_ID_PLACEHOLDER";
 		
 	
 		fallback=true;

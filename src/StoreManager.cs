@@ -19,8 +19,7 @@ public class StoreManager : MonoBehaviour
 
 	public virtual IEnumerator  purchase(int numProduct)
 	{
-		string mProduct = null;
-		mProduct = "com.melvifen.rider0"+numProduct;
+		string mProduct = "com.melvifen.rider0"+numProduct;
 		if(transactionIsRunning > 0) yield break;
 		transactionIsRunning = 1;
 		

@@ -14,10 +14,9 @@ public class moveCar : MonoBehaviour
 	{
 		while (true)
 		{
-			float num = transform.localPosition.x - mSpeed * Time.deltaTime;
-			Vector3 vector3_ = transform.localPosition;
-			vector3_.x = num;
-			transform.localPosition = vector3_;
+			Vector3 position = transform.localPosition;
+			position.x -= mSpeed * Time.deltaTime;
+			transform.localPosition = position;
 			yield return null;
 		}
 	}

@@ -23,8 +23,7 @@ public class totalCoinsUnlTextMesh : MonoBehaviour
     {
         if (isGlobalMode)
         {
-            var totalCoins= globalScoreUNL.totalCoins.ToString();
-            coinsTotal.text = totalCoins;
+            coinsTotal.text = globalScoreUNL.totalCoins.ToString();
         }
     }
 

@@ -439,12 +439,6 @@ namespace UnityEngine
 			languages.TryGetValue((Environment.GetEnvironmentVariable("LANG") ?? "").Split('_', '.')[0], out var l) ? l : SystemLanguage.Unknown;
 	}
 
-	public static class Screen
-	{
-		public static int width => 800;
-		public static int height => 480;
-	}
-
 	public static class Time
 	{
 		public static float time { get; internal set; }
