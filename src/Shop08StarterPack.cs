@@ -91,10 +91,6 @@ public class Shop08StarterPack : GenericTier
 
 	}
 
-	public Shop08StarterPack() : base()
-	{
-	}
-
 	private bool isGlobalMode;
 
 	public Window guiscroll;

@@ -424,8 +424,4 @@ public class StoreManager : MonoBehaviour
 	public Renderer buyB8;
 
 	public AudioSource coinSound;
-
-	public StoreManager() : base()
-	{
-	}
 }
