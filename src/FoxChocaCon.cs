@@ -11,9 +11,9 @@ public class FoxChocaCon : MonoBehaviour
 
 	public virtual void setCharacter()
 	{
-		if ((bool)malla02)
+		if (malla02)
 			malla02.enabled = true;
-		if ((bool)malla03)
+		if (malla03)
 			malla03.enabled = true;
 	}
 }

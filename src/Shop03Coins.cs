@@ -40,7 +40,7 @@ public class Shop03Coins : GenericTier
 		if (guiscroll.shouldActive != 0)
 		{
 			guiscroll.shouldActive = 0;
-			if ((bool)storeM)
+			if (storeM)
 			{
 				yield return storeM.StartCoroutine_Auto(storeM.purchase(3));
 			}
