@@ -19,7 +19,8 @@ public class StoreManager : MonoBehaviour
 
 	public virtual IEnumerator  purchase(int numProduct)
 	{
-		string mProduct = "com.melvifen.rider0"+numProduct;
+		string mProduct = null;
+		mProduct = "com.melvifen.rider0"+numProduct;
 		if(transactionIsRunning > 0) yield break;
 		transactionIsRunning = 1;
 		
@@ -71,12 +72,12 @@ public class StoreManager : MonoBehaviour
 		buyB7.enabled = false;
 		buyB8.enabled = false;
 		
-		GoogleIABManager.queryInventorySucceededEvent += this.queryInventorySucceededEvent;
-		GoogleIABManager.queryInventoryFailedEvent += this.queryInventoryFailedEvent;
-		GoogleIABManager.purchaseSucceededEvent += this.purchaseSucceededEvent;
-		GoogleIABManager.purchaseFailedEvent += this.purchaseFailedEvent;
-		GoogleIABManager.consumePurchaseSucceededEvent += this.consumePurchaseSucceededEvent;
-		GoogleIABManager.consumePurchaseFailedEvent += this.consumePurchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += new Action<List<GooglePurchase>, List<GoogleSkuInfo>>(this.queryInventorySucceededEvent);
+		GoogleIABManager.queryInventoryFailedEvent += new Action<string>(this.queryInventoryFailedEvent);
+		GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(this.purchaseSucceededEvent);
+		GoogleIABManager.purchaseFailedEvent += new Action<string>(this.purchaseFailedEvent);
+		GoogleIABManager.consumePurchaseSucceededEvent += new Action<GooglePurchase>(this.consumePurchaseSucceededEvent);
+		GoogleIABManager.consumePurchaseFailedEvent += new Action<string>(this.consumePurchaseFailedEvent);
 
 		string[] m_allProducts = new string[8];
 		m_allProducts[0] = "com.melvifen.rider01";
